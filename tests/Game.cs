@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.AspNetCore.Builder;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Each test starts the game as the player does, with a new data folder (a new device), against the
+/// server stand-in on 127.0.0.1 reached through http_proxy.
+public class Game : IDisposable
+{
+	static WebApplication server;
+	protected StringWriter output = new StringWriter();
+
+	public Game()
+	{
+		Restart();
+	}
+
+	/// A fresh start of the player on a new device.
+	protected void Restart()
+	{
+		if (server == null)
+		{
+			server = GameServer.Build(new[] { "--urls", "http://127.0.0.1:0" });
+			server.StartAsync().Wait();
+			Environment.SetEnvironmentVariable("http_proxy", server.Urls.First());
+		}
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
+		foreach (Type t in typeof(UserManage).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (f.FieldType == t) f.SetValue(null, null);
+		PlayerLoop.Reset();
+		AndroidJavaObject.PayAnswer = "buyFailed";
+		Console.SetOut(output);
+		Player.LoadMainScene();
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	protected static UserManage User { get { return UserManage.GetInstance(); } }
+	protected static GameManage Manage { get { return UserManage.GetInstance().gGameManage; } }
+
+	protected void Do(params string[] commands)
+	{
+		foreach (string c in commands) Player.Command(c);
+	}
+
+	protected static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
+	protected static string Text(string name)
+	{
+		return Find(name).GetComponent<UILabel>().text;
+	}
+
+	protected static string Sprite(string name)
+	{
+		return Find(name).GetComponent<UISprite>().spriteName;
+	}
+
+	/// A guest login, through to the sign-in screen.
+	protected void Login(string button = "YouKe")
+	{
+		Do("click " + button, "wait 1");
+	}
+}
