@@ -422,7 +422,7 @@ public class NetController : MonoBehaviour
 			+ userid
 			+ "&platform=" + platform 
 			+ "&versionCode=" + versionCode +
-			"&diamond=" + dealItem.buyDiamondNum + dealItem.propsDiamondNum 
+			"&diamond=" + (dealItem.buyDiamondNum + dealItem.propsDiamondNum) 
 			+ "&bomb=" + dealItem.propsBombNum 
 			+ "&time=" + dealItem.propsTimeNum
 			+ "&hand=" + dealItem.propsHandNum

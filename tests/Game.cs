@@ -68,6 +68,13 @@ public class Game : IDisposable
 		return Find(name).GetComponent<UISprite>().spriteName;
 	}
 
+	/// Waits for what the server stand-in prints of a request the game sent without waiting.
+	protected void WaitForServer(string text)
+	{
+		for (int i = 0; i < 100 && !output.ToString().Contains(text); i++) System.Threading.Thread.Sleep(20);
+		Assert.Contains(text, output.ToString());
+	}
+
 	/// A guest login, through to the sign-in screen.
 	protected void Login(string button = "YouKe")
 	{
