@@ -525,6 +525,7 @@ public class GameManage : MonoBehaviour
 		System.Array.Copy(s.MapDateStore, MapData, MapData.Length);
 		time = s.time;
 		u.CurScore = s.score;
+		mLevelStartScore = s.score;
 		u.gCurLevel = s.level;
 		u.gGameOver = false;
 		s.HasData = false;

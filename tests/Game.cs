@@ -80,4 +80,36 @@ public class Game : IDisposable
 	{
 		Do("click " + button, "wait 1");
 	}
+
+	/// Logged in, past the sign-in and task screens, at the play screen.
+	protected void Menu(string button = "YouKe")
+	{
+		Login(button);
+		Do("click SignClose", "wait 0.5", "click Close");
+	}
+
+	/// A game continued from a stored board: cells given as "row,column,colour".
+	protected void Continue(int score, int level, float time, params string[] blocks)
+	{
+		Menu();
+		TeacherData t = TeacherData.GetInstance();
+		t.PlayTeachOver = t.CutColorTeachOver = t.TimeTeachOver = t.BombTeachOver = t.FingerTeachOver = 1;
+		StoreData s = StoreData.GetInstance();
+		System.Array.Clear(s.MapDateStore, 0, s.MapDateStore.Length);
+		foreach (string b in blocks)
+		{
+			int[] n = System.Array.ConvertAll(b.Split(','), int.Parse);
+			s.MapDateStore[n[0], n[1]] = n[2];
+		}
+		s.score = score;
+		s.level = level;
+		s.time = time;
+		s.HasData = true;
+		Do("click ContinueGame", "wait 1");
+	}
+
+	protected static int Blocks()
+	{
+		return Find("Board").GetComponentsInChildren<UISprite>().Length;
+	}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -83,12 +85,16 @@ public class OnlineTests : Game
 		User.BestScore = 900;
 		User.gNetController.PostHighScore();
 		Do("wait 0.5", "click SignClose", "wait 0.5", "click Close", "click Rank", "wait 1");
-		Assert.Equal("1", Text("myranknum"));
 		Assert.Equal("900", Text("myscore"));
-		GameObject list = Find("RankListParent");
-		Assert.True(list.transform.childCount >= 2);
-		Assert.Equal("900", list.transform.GetChild(0).FindChild("score").GetComponent<UILabel>().text);
-		Assert.Equal("2", list.transform.GetChild(1).FindChild("ranknum").GetComponent<UILabel>().text);
+		// Other tests' players share the server: the list is by score, with this one and the first.
+		Transform list = Find("RankListParent").transform;
+		List<int> scores = new List<int>();
+		foreach (Transform line in list)
+			scores.Add(int.Parse(line.FindChild("score").GetComponent<UILabel>().text));
+		Assert.Equal(scores.OrderByDescending(x => x), scores);
+		Assert.Contains(500, scores);
+		Assert.Equal((scores.IndexOf(900) + 1).ToString(), Text("myranknum"));
+		Assert.Equal(Text("myranknum"), list.GetChild(scores.IndexOf(900)).FindChild("ranknum").GetComponent<UILabel>().text);
 		Assert.StartsWith("QQ玩家", Text("mynickname"));
 		Do("click ExitRank");
 		Assert.Null(Find("RankScreen"));

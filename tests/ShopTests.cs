@@ -5,8 +5,8 @@ public class ShopTests : Game
 {
 	void OpenShop()
 	{
-		Login();
-		Do("click SignClose", "wait 0.5", "click Close", "click Shop");
+		Menu();
+		Do("click Shop");
 	}
 
 	[Fact]
@@ -59,8 +59,8 @@ public class ShopTests : Game
 	[Fact]
 	public void GiftShopShowsProductSevenAndBuysIt()
 	{
-		Login();
-		Do("click SignClose", "wait 0.5", "click Close", "click Gift");
+		Menu();
+		Do("click Gift");
 		Assert.Equal("90", Text("GiftShop/Panel/Content/buyDiamondNum"));
 		Assert.Equal("3", Text("buyBombNum"));
 		AndroidJavaObject.PayAnswer = "buySuccess";

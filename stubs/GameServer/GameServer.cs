@@ -55,9 +55,11 @@ public static class GameServer
 
 		map("loginEncrypt", r =>
 		{
-			string[] info;
+			// A wrong key fails to decrypt, or gives text that is not the game's login record.
+			string[] info = null;
 			try { info = Decrypt(r.Form["userInfo"], key).Split("##"); }
-			catch (Exception) { return answer("1", new { isSignIn = 0, highScore = 0 }); }
+			catch (CryptographicException) { }
+			if (info == null || info.Length != 10) return answer("1", new { isSignIn = 0, highScore = 0 });
 			ServerUser u = user(info[0], info[1]);
 			if (info[3] != "None") { u.Nick = info[3]; u.Picture = info[4]; }
 			return answer("0", new { isSignIn = u.SignDate == today() ? 1 : 0, highScore = u.HighScore });
