@@ -19,6 +19,8 @@ public static class Player
 		game.AddComponent<SoundManage>();
 		game.AddComponent<GameManage>();
 		new GameObject("Message").AddComponent<Message>();
+		// The first frame starts the scene, the second the screens that it made.
+		PlayerLoop.Frame();
 		PlayerLoop.Frame();
 	}
 
