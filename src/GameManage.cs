@@ -497,7 +497,7 @@ public class GameManage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Refreshes the game panel's labels and the board from the data.
+	/// Refreshes the game panel's labels from the data.
 	/// </summary>
 	public void UpdateAllBgScreenData()
 	{

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,7 @@ public class ToolTests : Game
 		Assert.Equal(4, UserData.GetInstance().ToolCutColor);
 		Assert.Equal("4", Text("CutColor/count"));
 		Assert.Equal(1, DailyTaskInfo.GetInstance().Task2Pro);
-		Assert.True(new[] { 5, 6 }.Contains(Blocks()));
+		Assert.Contains(Blocks(), new[] { 5, 6 });
 		Assert.False(Find("CutColor").GetComponent<BoxCollider>().enabled);
 		Assert.Null(Find("CutColor/disable"));
 		Do("wait 2.1");

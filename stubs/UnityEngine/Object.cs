@@ -19,7 +19,6 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 
 		public static void Destroy(Object obj) { if ((object)obj != null) PlayerLoop.destroyQueue.Add(obj); }
 		public static Object Instantiate(Object original) { return PlayerLoop.Clone(original); }
@@ -38,7 +37,6 @@ namespace UnityEngine
 		internal bool active = true, isPrefab;
 		public Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;

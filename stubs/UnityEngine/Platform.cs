@@ -25,11 +25,10 @@ namespace UnityEngine
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		Task task;
 		byte[] bytes;
-		public string url, error;
+		public string error;
 
 		public WWW(string url, WWWForm form = null)
 		{
-			this.url = url;
 			task = Task.Run(async () =>
 			{
 				try

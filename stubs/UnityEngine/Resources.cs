@@ -124,7 +124,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	public enum TextureFormat { ARGB32, RGB24 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture2D : Object
 	{

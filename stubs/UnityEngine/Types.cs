@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -137,7 +136,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
-		public float volume = 1f;
 		/// The clip last played, for whoever listens.
 		public AudioClip clip;
 		public void PlayOneShot(AudioClip c, float volumeScale) { if (!mute && c != null) clip = c; }
