@@ -233,6 +233,7 @@ public class GameManage : MonoBehaviour
 			}
 		}
 		DrawMap();
+		ResetTools();
 		UpdateAllBgScreenData();
 		LoadScreen("MiddleLevel");
 		LoadScreen("MiddleTargetScore");
@@ -506,6 +507,27 @@ public class GameManage : MonoBehaviour
 		u.FindChildWithName(panel, "timestr").GetComponent<UILabel>().text = ((int)time).ToString();
 		u.FindChildWithName(panel, "levelstr").GetComponent<UILabel>().text = (u.gCurLevel + 1).ToString();
 		u.FindChildWithName(panel, "targetstr").GetComponent<UILabel>().text = u.gLevelScoreList[u.gCurLevel].ToString();
+		u.UpdateAllToolNumberString();
+	}
+
+	/// <summary>
+	/// A level starts with the four tool buttons usable again; their waits from the board before
+	/// (the overlay, the finger hint) end.
+	/// </summary>
+	void ResetTools()
+	{
+		UserManage u = UserManage.GetInstance();
+		foreach (string name in TeachTools)
+		{
+			Transform tool = u.FindChildWithName(GamePanel.transform, name);
+			tool.GetComponent<ButtonController>().StopAllCoroutines();
+			tool.GetComponent<BoxCollider>().enabled = true;
+			tool.FindChild("disable").gameObject.SetActive(false);
+		}
+		u.HandTool = false;
+		FingerTime = 0;
+		mFinger.SetTime(0);
+		StopHelpPoint();
 	}
 
 	public void StoreGameData()
@@ -531,6 +553,7 @@ public class GameManage : MonoBehaviour
 		s.HasData = false;
 		mLevelOver = false;
 		DrawMap();
+		ResetTools();
 		UpdateAllBgScreenData();
 		StartRepeating();
 	}

@@ -11,7 +11,7 @@ public class ExtraTests : Game
 		User.CurScore = 1234;
 		Do("click share", "wait 0.1");
 		Assert.Contains("share result", output.ToString());
-		Assert.Contains("\"title\":\"我在十字消除里得了1234分，你也来试试！\"", output.ToString());
+		Assert.Contains("\"title\":\"我在消除小游戏里得了1234分，你也来试试！\"", output.ToString());
 		Assert.Contains("\"image\":\"" + Application.persistentDataPath + "/0.png\"", output.ToString());
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowShareWarning"));
 	}

@@ -121,6 +121,7 @@ public class PlayTests : Game
 		Continue(150, 2, 50, Cross);
 		Do("click cell_5_5", "click Pause", "click Resume", "wait 1.5");
 		Assert.Equal(40, UserData.GetInstance().Money);
+		Assert.Equal("40", Text("Money"));
 		Assert.Equal(1, DailyTaskInfo.GetInstance().Task3Pro);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(150, User.CurScore);

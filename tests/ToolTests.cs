@@ -38,7 +38,7 @@ public class ToolTests : Game
 	}
 
 	[Fact]
-	public void TimeAddsTenSeconds()
+	public void TimeAddsTenSecondsAndComesBackInTheNextGame()
 	{
 		Continue(0, 0, 100, Board);
 		Do("click Time", "wait 1");
@@ -46,6 +46,12 @@ public class ToolTests : Game
 		Assert.Equal(4, UserData.GetInstance().ToolTime);
 		Assert.NotNull(Find("Time/disable"));
 		Assert.False(Find("Time").GetComponent<BoxCollider>().enabled);
+		Do("click CutColor", "click Pause", "click MainMenu", "click NewGame", "wait 2");
+		Assert.Null(Find("Time/disable"));
+		Assert.Null(Find("CutColor/disable"));
+		Do("click Time");
+		Assert.Equal(128, Manage.time);
+		Assert.Equal("3", Text("Time/count"));
 	}
 
 	[Fact]

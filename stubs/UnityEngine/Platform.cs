@@ -123,7 +123,7 @@ namespace UnityEngine
 		}
 		public T Call<T>(string method, params object[] args)
 		{
-			object v = method == "toString" ? "com.example.crossclear" : (object)new AndroidJavaObject(method);
+			object v = method == "toString" ? "com.example.game" : (object)new AndroidJavaObject(method);
 			return (T)v;
 		}
 		public void Call(string method, params object[] args)
