@@ -53,14 +53,13 @@ public class DailyTaskInfo
                 {
                     if (item.Key == 1)
                     {
-                        // Progress stops at TaskNum; the claim flag is set by the next matching
-                        // event, not the one that reaches TaskNum, so TaskNum 3 needs four events.
+                        // Progress stops at TaskNum; the event that reaches it sets the claim flag.
                         if (Task1Pro < item.Value.TaskNum)
                         {
                             Task1Pro++;
                             PlayerPrefs.SetInt("Task1Pro", Task1Pro);
                         }
-                        else
+                        if (Task1Pro >= item.Value.TaskNum)
                         {
                             Task1CanGive = 1;
                             PlayerPrefs.SetInt("Task1CanGive", 1);
@@ -73,7 +72,7 @@ public class DailyTaskInfo
                             Task2Pro++;
                             PlayerPrefs.SetInt("Task2Pro", Task2Pro);
                         }
-                        else
+                        if (Task2Pro >= item.Value.TaskNum)
                         {
                             Task2CanGive = 1;
                             PlayerPrefs.SetInt("Task2CanGive", 1);
@@ -86,7 +85,7 @@ public class DailyTaskInfo
                             Task3Pro++;
                             PlayerPrefs.SetInt("Task3Pro", Task3Pro);
                         }
-                        else
+                        if (Task3Pro >= item.Value.TaskNum)
                         {
                             Task3CanGive = 1;
                             PlayerPrefs.SetInt("Task3CanGive", 1);

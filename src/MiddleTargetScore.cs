@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Target-score banner: slides to (842, -540), blinks itself and both labels, then heads up toward
-/// y 1200.
+/// Target-score banner: slides to (842, -540), blinks itself and both labels, then heads up to
+/// y 1200 and is destroyed there.
 /// </summary>
 public class MiddleTargetScore : MonoBehaviour {
 
@@ -58,8 +58,8 @@ public class MiddleTargetScore : MonoBehaviour {
 			}
 		} else {
 			transform.localPosition = Vector3.SmoothDamp (transform.localPosition, new Vector3 (842f, 1200f, 1f), ref cameraVelocity, smoothTime);
-			if (Vector3.Distance (transform.localPosition, new Vector3 (842f, -1200f, 1f)) < 0.1f)
-				state = 1;
+			if (Vector3.Distance (transform.localPosition, new Vector3 (842f, 1200f, 1f)) < 0.1f)
+				Destroy(this.gameObject);
 		}
 	}
 }

@@ -879,7 +879,7 @@ public class NetController : MonoBehaviour
 		Debug.Log("getting local image:" + filePath);
 	
 		
-		WWW www = new WWW(filePath);  
+		WWW www = new WWW("file://" + filePath);  
 		yield return www;  
 		
 		texture.mainTexture = www.texture;  

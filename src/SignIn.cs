@@ -33,6 +33,8 @@ public class SignIn : MonoBehaviour {
     {
         Count.gameObject.SetActive(true);
         Gift.gameObject.SetActive(true);
+        // Full alpha first, so a cell dimmed before the day advanced shows claimable again.
+        Gift.color = new Color(Gift.color.r, Gift.color.g, Gift.color.b, 1f);
         // Days is compared with day: earlier days show the select mark, today is dimmed only once
         // signed, and later days are dimmed.
         if (SingInData.GetInstance().Days > day)

@@ -119,7 +119,7 @@ public class Teacher : MonoBehaviour
 		{
 			return;
 		}
-		this.Hand.localPosition = new Vector3(pos.x - 50f, pos.y - 80f, pos.y);
+		this.Hand.localPosition = new Vector3(pos.x - 50f, pos.y - 80f, pos.z);
 		float single = pos.x;
 		float single1 = pos.y;
 		// The hint is clamped into the rect, then placed 250 below the target, or 250 above when

@@ -59,6 +59,7 @@ public class OnlineTests : Game
 		Assert.Equal("0/1", Text("progress3str"));
 		Assert.False(Find("TaskGet3").GetComponent<BoxCollider>().enabled);
 		DailyTaskInfo.GetInstance().AddProgress(2, 3);
+		Assert.Equal(1, DailyTaskInfo.GetInstance().Task3CanGive);
 		Do("click Close", "click Task", "wait 0.5");
 		Assert.Equal("1/1", Text("progress3str"));
 		Assert.Equal(User.gStringList[34], Text("TaskGet3/label"));

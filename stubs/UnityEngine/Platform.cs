@@ -19,7 +19,7 @@ namespace UnityEngine
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	/// A real HTTP GET, or POST of a WWWForm; a plain file path reads the file.
+	/// A real HTTP GET, or POST of a WWWForm; a file:// URL reads the file.
 	public class WWW
 	{
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -33,7 +33,7 @@ namespace UnityEngine
 			{
 				try
 				{
-					if (!url.StartsWith("http://") && !url.StartsWith("https://")) { bytes = File.ReadAllBytes(url); return; }
+					if (url.StartsWith("file://")) { bytes = File.ReadAllBytes(url.Substring(7)); return; }
 					HttpResponseMessage r = form == null ? await client.GetAsync(url)
 						: await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
 					bytes = await r.Content.ReadAsByteArrayAsync();
