@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour
             {
                 UserManage.GetInstance().gNetController.PostHighScore();
             }
-            newrecord.SetActive(true); ;
+            newrecord.SetActive(true);
         }
         else
         {

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -10,10 +9,6 @@ public class SdkInterface
 	private AndroidJavaClass mJc;
 
 	private AndroidJavaObject mJo;
-
-	public SdkInterface()
-	{
-	}
 
 	public void mmInitialize(string loginIndex)
 	{

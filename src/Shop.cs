@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class Shop : MonoBehaviour
@@ -54,10 +53,6 @@ public class Shop : MonoBehaviour
 	public UILabel totalDiamondNum;
 
 	public UILabel warningLabel;
-
-	public Shop()
-	{
-	}
 
 	/// <summary>
 	/// Fills the six pack rows from gShopDataList when it exists, otherwise from the fixed defaults

@@ -1,12 +1,7 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class ShopButton : MonoBehaviour
 {
-	public ShopButton()
-	{
-	}
-
 	/// <summary>
 	/// Looks up the pack whose productID equals itemID; when none matches, shopDatum stays a fresh
 	/// ShopData, and the result is not applied here.
@@ -34,37 +29,37 @@ public class ShopButton : MonoBehaviour
 		UserManage.GetInstance().mSoundManage.PlaySound(2f, "button");
 		// Only starts billing; diamonds are credited elsewhere once the result comes back, so the
 		// log line does not mean payment went through.
-		if (base.gameObject.name == "Buy1")
+		if (gameObject.name == "Buy1")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL2", "2元钻石礼包", "1");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy2")
+		if (gameObject.name == "Buy2")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL3", "4元钻石礼包", "2");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy3")
+		if (gameObject.name == "Buy3")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL4", "6元钻石礼包", "3");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy4")
+		if (gameObject.name == "Buy4")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL5", "10元钻石礼包", "4");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy5")
+		if (gameObject.name == "Buy5")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL6", "20元钻石礼包", "5");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy6")
+		if (gameObject.name == "Buy6")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL1", "6666", "6");
 			Debug.Log("Buy item 1 in shop success!");
 		}
-		if (base.gameObject.name == "Buy7")
+		if (gameObject.name == "Buy7")
 		{
 			UserManage.GetInstance().sdkInterface.telecomBillInterface("TOOL7", "首充礼包", "7");
 			Debug.Log("Buy item 1 in shop success!");

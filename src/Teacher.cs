@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -30,10 +29,6 @@ public class Teacher : MonoBehaviour
 	private float maxy = -213f;
 
 	private float miny = -931f;
-
-	public Teacher()
-	{
-	}
 
 	public void AddDisplayObj(GameObject obj)
 	{
@@ -67,7 +62,7 @@ public class Teacher : MonoBehaviour
 		// to the original's OnClick, so the real handler runs once and the tutorial can advance.
 		UnityEngine.Object.Destroy(gameObject.GetComponentInChildren<ButtonController>());
 		TeacherButton teacherButton = gameObject.AddComponent<TeacherButton>();
-		teacherButton.del = new TouchDel(obj.GetComponent<ButtonController>().OnClick);
+		teacherButton.del = obj.GetComponent<ButtonController>().OnClick;
 		gameObject.name = obj.name;
 		gameObject.transform.parent = this.widget.transform;
 		// Moved 2 units closer on z so the copy sits in front of the source.

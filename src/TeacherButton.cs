@@ -1,13 +1,8 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class TeacherButton : MonoBehaviour
 {
 	public TouchDel del;
-
-	public TeacherButton()
-	{
-	}
 
 	/// <summary>
 	/// Runs the original click first, then advances the tutorial step, then removes the overlay.

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class Translate : MonoBehaviour
@@ -7,17 +6,13 @@ public class Translate : MonoBehaviour
 
 	private UILabel label;
 
-	public Translate()
-	{
-	}
-
 	/// <summary>
 	/// Fetched in Awake so SetIndex works even if called before Start; TranslateIndex must be a
 	/// valid index into gStringList.
 	/// </summary>
 	private void Awake()
 	{
-		this.label = base.GetComponent<UILabel>();
+		this.label = GetComponent<UILabel>();
 		this.label.text = UserManage.GetInstance().gStringList[this.TranslateIndex];
 	}
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class UpdataTool : MonoBehaviour
@@ -9,10 +8,6 @@ public class UpdataTool : MonoBehaviour
 	private UILabel label;
 
 	private UpdateToolDel del;
-
-	public UpdataTool()
-	{
-	}
 
 	/// <summary>
 	/// Unregisters the callback so the shared list never calls into a destroyed label.
@@ -31,7 +26,7 @@ public class UpdataTool : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.label = base.GetComponent<UILabel>();
+		this.label = GetComponent<UILabel>();
 		if (this.ToolKind == TOOLKIND.TIME)
 		{
 			this.label.text = UserData.GetInstance().ToolTime.ToString();
@@ -48,7 +43,7 @@ public class UpdataTool : MonoBehaviour
 		{
 			this.label.text = UserData.GetInstance().ToolFinger.ToString();
 		}
-		this.del = new UpdateToolDel(this.UpdateToolString);
+		this.del = this.UpdateToolString;
 		UserManage.GetInstance().UpdateToolDelegateList.Add(this.del);
 	}
 
