@@ -3,19 +3,19 @@ using UnityEngine;
 public class ShopButton : MonoBehaviour
 {
 	/// <summary>
-	/// Looks up the pack whose productID equals itemID; when none matches, shopDatum stays a fresh
+	/// Looks up the pack whose productID equals itemID; when none matches, buyShopData stays a fresh
 	/// ShopData, and the result is not applied here.
 	/// </summary>
 	public void buySuccess(int itemID)
 	{
-		ShopData shopDatum = new ShopData();
+		ShopData buyShopData = new ShopData();
 		foreach (ShopData shopItem in UserManage.GetInstance().gShopDataList)
 		{
 			if (shopItem.productID != itemID)
 			{
 				continue;
 			}
-			shopDatum = shopItem;
+			buyShopData = shopItem;
 			break;
 		}
 	}

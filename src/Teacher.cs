@@ -32,11 +32,11 @@ public class Teacher : MonoBehaviour
 
 	public void AddDisplayObj(GameObject obj)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(obj);
-		gameObject.transform.parent = this.widget.transform;
-		gameObject.transform.localScale = obj.transform.localScale;
-		gameObject.transform.localPosition = obj.transform.localPosition;
-		this.OnlyDisplayObjList.Add(gameObject);
+		GameObject copy = (GameObject)Instantiate(obj);
+		copy.transform.parent = this.widget.transform;
+		copy.transform.localScale = obj.transform.localScale;
+		copy.transform.localPosition = obj.transform.localPosition;
+		this.OnlyDisplayObjList.Add(copy);
 	}
 
 	public void AddDisplayObjWithOutInstantiate(GameObject obj, Vector3 localpos, Vector3 localscal)
@@ -54,20 +54,20 @@ public class Teacher : MonoBehaviour
 	{
 		if (this.TouchObject != null)
 		{
-			UnityEngine.Object.Destroy(this.TouchObject);
+			Destroy(this.TouchObject);
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(obj);
-		this.TouchObject = gameObject;
+		GameObject copy = (GameObject)Instantiate(obj);
+		this.TouchObject = copy;
 		// The copy's own ButtonController is removed and the click is routed through TeacherButton
 		// to the original's OnClick, so the real handler runs once and the tutorial can advance.
-		UnityEngine.Object.Destroy(gameObject.GetComponentInChildren<ButtonController>());
-		TeacherButton teacherButton = gameObject.AddComponent<TeacherButton>();
+		Destroy(copy.GetComponentInChildren<ButtonController>());
+		TeacherButton teacherButton = copy.AddComponent<TeacherButton>();
 		teacherButton.del = obj.GetComponent<ButtonController>().OnClick;
-		gameObject.name = obj.name;
-		gameObject.transform.parent = this.widget.transform;
+		copy.name = obj.name;
+		copy.transform.parent = this.widget.transform;
 		// Moved 2 units closer on z so the copy sits in front of the source.
-		gameObject.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, obj.transform.localPosition.z - 2f);
-		gameObject.transform.localScale = obj.transform.localScale;
+		copy.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, obj.transform.localPosition.z - 2f);
+		copy.transform.localScale = obj.transform.localScale;
 	}
 
 	private void Awake()
@@ -81,13 +81,13 @@ public class Teacher : MonoBehaviour
 	/// </summary>
 	public void ClearObjects()
 	{
-		foreach (GameObject oDisplayObjList in this.OnlyDisplayObjList)
+		foreach (GameObject displayObj in this.OnlyDisplayObjList)
 		{
-			UnityEngine.Object.Destroy(oDisplayObjList);
+			Destroy(displayObj);
 		}
 		if (this.TouchObject != null)
 		{
-			UnityEngine.Object.Destroy(this.TouchObject);
+			Destroy(this.TouchObject);
 		}
 		this.OnlyDisplayObjList.Clear();
 	}
@@ -115,33 +115,33 @@ public class Teacher : MonoBehaviour
 			return;
 		}
 		this.Hand.localPosition = new Vector3(pos.x - 50f, pos.y - 80f, pos.z);
-		float single = pos.x;
-		float single1 = pos.y;
+		float x = pos.x;
+		float y = pos.y;
 		// The hint is clamped into the rect, then placed 250 below the target, or 250 above when
 		// that would drop under miny. With the default miny -931, a target at y -800 puts the hint
 		// at -550.
-		if (single < this.minx)
+		if (x < this.minx)
 		{
-			single = this.minx;
+			x = this.minx;
 		}
-		if (single > this.maxx)
+		if (x > this.maxx)
 		{
-			single = this.maxx;
+			x = this.maxx;
 		}
-		if (single1 < this.miny)
+		if (y < this.miny)
 		{
-			single1 = this.miny;
+			y = this.miny;
 		}
-		if (single1 > this.maxy)
+		if (y > this.maxy)
 		{
-			single1 = this.maxy;
+			y = this.maxy;
 		}
-		if (single1 - 250f < this.miny)
+		if (y - 250f < this.miny)
 		{
-			this.Helpstr.transform.parent.transform.localPosition = new Vector3(single, single1 + 250f, pos.z);
+			this.Helpstr.transform.parent.transform.localPosition = new Vector3(x, y + 250f, pos.z);
 			return;
 		}
-		this.Helpstr.transform.parent.transform.localPosition = new Vector3(single, single1 - 250f, pos.z);
+		this.Helpstr.transform.parent.transform.localPosition = new Vector3(x, y - 250f, pos.z);
 	}
 
 	public void SetHelpStr(int id)
