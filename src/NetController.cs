@@ -666,7 +666,7 @@ public class NetController : MonoBehaviour
 	public void ShowRankList()
 	{
 
-		if(UserManage.GetInstance().gPlatform == PLATFORM.YOUKE || (int)(UserManage.GetInstance().gPlatform) == 0)
+		if(UserManage.GetInstance().gPlatform == PLATFORM.YOUKE || UserManage.GetInstance().gPlatform == PLATFORM.NULL)
 		{
 			UserManage.GetInstance().gGameManage.ShowToast(28);
 		}else

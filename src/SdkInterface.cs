@@ -27,22 +27,21 @@ public class SdkInterface
 	{
 		this.mJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		this.mJo = this.mJc.GetStatic<AndroidJavaObject>("currentActivity");
-		object[] billArgs = new object[] { billingIndex, cpParam, productID };
-		this.mJo.Call("TelecomPay", billArgs);
+		this.mJo.Call("TelecomPay", billingIndex, cpParam, productID);
 	}
 
 	public void moreGames()
 	{
 		this.mJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		this.mJo = this.mJc.GetStatic<AndroidJavaObject>("currentActivity");
-		this.mJo.Call("moreGames", new object[0]);
+		this.mJo.Call("moreGames");
 	}
 
 	public void exitGameInterface()
 	{
 		this.mJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		this.mJo = this.mJc.GetStatic<AndroidJavaObject>("currentActivity");
-		this.mJo.Call("exitGame", new object[0]);
+		this.mJo.Call("exitGame");
 	}
 
 	private void OnBillingResult(string result)

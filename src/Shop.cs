@@ -66,24 +66,24 @@ public class Shop : MonoBehaviour
 		{
 			Debug.Log("propsDiamongNum:");
 			Debug.Log(UserManage.GetInstance().gShopDataList[4].propsDiamondNum);
-			this.buyDiamondNum1.text = string.Concat(UserManage.GetInstance().gShopDataList[0].buyDiamondNum, "钻石");
-			this.buyDiamondNum2.text = string.Concat(UserManage.GetInstance().gShopDataList[1].buyDiamondNum, "钻石");
-			this.buyDiamondNum3.text = string.Concat(UserManage.GetInstance().gShopDataList[2].buyDiamondNum, "钻石");
-			this.buyDiamondNum4.text = string.Concat(UserManage.GetInstance().gShopDataList[3].buyDiamondNum, "钻石");
-			this.buyDiamondNum5.text = string.Concat(UserManage.GetInstance().gShopDataList[4].buyDiamondNum, "钻石");
-			this.buyDiamondNum6.text = string.Concat(UserManage.GetInstance().gShopDataList[5].buyDiamondNum, "钻石");
-			this.presentNum1.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[0].propsDiamondNum, "钻石");
-			this.presentNum2.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[1].propsDiamondNum, "钻石");
-			this.presentNum3.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[2].propsDiamondNum, "钻石");
-			this.presentNum4.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[3].propsDiamondNum, "钻石");
-			this.presentNum5.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[4].propsDiamondNum, "钻石");
-			this.presentNum6.text = string.Concat("另赠送", UserManage.GetInstance().gShopDataList[5].propsDiamondNum, "钻石");
-			this.rmbLabel1.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[0].rmb);
-			this.rmbLabel2.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[1].rmb);
-			this.rmbLabel3.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[2].rmb);
-			this.rmbLabel4.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[3].rmb);
-			this.rmbLabel5.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[4].rmb);
-			this.rmbLabel6.text = string.Concat("￥", UserManage.GetInstance().gShopDataList[5].rmb);
+			this.buyDiamondNum1.text = UserManage.GetInstance().gShopDataList[0].buyDiamondNum + "钻石";
+			this.buyDiamondNum2.text = UserManage.GetInstance().gShopDataList[1].buyDiamondNum + "钻石";
+			this.buyDiamondNum3.text = UserManage.GetInstance().gShopDataList[2].buyDiamondNum + "钻石";
+			this.buyDiamondNum4.text = UserManage.GetInstance().gShopDataList[3].buyDiamondNum + "钻石";
+			this.buyDiamondNum5.text = UserManage.GetInstance().gShopDataList[4].buyDiamondNum + "钻石";
+			this.buyDiamondNum6.text = UserManage.GetInstance().gShopDataList[5].buyDiamondNum + "钻石";
+			this.presentNum1.text = "另赠送" + UserManage.GetInstance().gShopDataList[0].propsDiamondNum + "钻石";
+			this.presentNum2.text = "另赠送" + UserManage.GetInstance().gShopDataList[1].propsDiamondNum + "钻石";
+			this.presentNum3.text = "另赠送" + UserManage.GetInstance().gShopDataList[2].propsDiamondNum + "钻石";
+			this.presentNum4.text = "另赠送" + UserManage.GetInstance().gShopDataList[3].propsDiamondNum + "钻石";
+			this.presentNum5.text = "另赠送" + UserManage.GetInstance().gShopDataList[4].propsDiamondNum + "钻石";
+			this.presentNum6.text = "另赠送" + UserManage.GetInstance().gShopDataList[5].propsDiamondNum + "钻石";
+			this.rmbLabel1.text = "￥" + UserManage.GetInstance().gShopDataList[0].rmb;
+			this.rmbLabel2.text = "￥" + UserManage.GetInstance().gShopDataList[1].rmb;
+			this.rmbLabel3.text = "￥" + UserManage.GetInstance().gShopDataList[2].rmb;
+			this.rmbLabel4.text = "￥" + UserManage.GetInstance().gShopDataList[3].rmb;
+			this.rmbLabel5.text = "￥" + UserManage.GetInstance().gShopDataList[4].rmb;
+			this.rmbLabel6.text = "￥" + UserManage.GetInstance().gShopDataList[5].rmb;
 			this.totalDiamondNum.text = UserData.GetInstance().Money.ToString();
 		}
 		else

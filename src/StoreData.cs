@@ -3,9 +3,9 @@ using UnityEngine;
 public class StoreData
 {
     /// <summary>
-    /// Fixed 11 by 20 grid; nothing here saves it to PlayerPrefs.
+    /// Fixed board-sized grid; nothing here saves it to PlayerPrefs.
     /// </summary>
-    public int[,] MapDateStore=new int[11,20];
+    public int[,] MapDateStore=new int[GameManage.ROW,GameManage.COLUMN];
     public bool HasData = false;
     public float time;
     public int score;
